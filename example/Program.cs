@@ -142,7 +142,7 @@ public static class Program
             if (g.GetComponent<Dropdown>() is Dropdown dropdown) shows += " value " + dropdown.value;
             if (g.GetComponent<Renderer>() is Renderer renderer)
             {
-                shows += " at " + t.position + " z " + t.localEulerAngles.z + " texture " + renderer.material.mainTexture?.name + " offset " + renderer.material.mainTextureOffset;
+                shows += " at " + t.position + " scale " + t.localScale + " z " + t.localEulerAngles.z + " texture " + renderer.material.mainTexture?.name + " offset " + renderer.material.mainTextureOffset;
             }
             Console.WriteLine(new string(' ', 2 * Engine.Depth(t)) + g.name + (shows == "" ? "" : ":" + shows));
         }

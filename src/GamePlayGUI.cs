@@ -69,7 +69,7 @@ public class GamePlayGUI : MonoBehaviour
         }
         else
         {
-            edgeButtonText.text = LanguageManager.languangeInstance._text(condition, 29);
+            edgeButtonText.text = LanguageManager.languangeInstance._text(condition, 23);
         }
         GameManager.instance.ShowEdges(showEdges);
     }
@@ -120,7 +120,12 @@ public class GamePlayGUI : MonoBehaviour
 
     public void NextPuzzleButtonClicked()
     {
-
+        AudioManager.instance.ButtonSound();
+        // The next image of the folder, or the first after the last one.
+        string next = (int.Parse(GameManager.currentImage) + 1).ToString();
+        GameManager.currentImage = Resources.Load(GameManager.currentFolderName + "\\" + next) == null ? "1" : next;
+        MainMenu.NewPuzzle();
+        Time.timeScale = 1;
     }
 
     public void ShowDoneScreen()

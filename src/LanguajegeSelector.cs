@@ -6,6 +6,12 @@ public class LanguajegeSelector : MonoBehaviour {
     public Text tagName;
     bool value = false;
     public SceneLanguajeTrigger SceneTexts;
+
+    void Start()
+    {
+        SaveLang.saver.Load();
+        value = SaveLang.saver.SpanishFlag;
+    }
     
     /// <summary>
     /// Each press flips the language, so the local value must start in step with the saved flag or

@@ -195,22 +195,27 @@ public class MainMenu : MonoBehaviour {
                 case 15:
                     GameManager.noOfRows = 3;
                     GameManager.noOfColumns = 5;
+                    GameManager.Tokens = "0";
                     break;
                 case 35:
                     GameManager.noOfRows = 5;
                     GameManager.noOfColumns = 7;
+                    GameManager.Tokens = "1";
                     break;
                 case 45:
                     GameManager.noOfRows = 5;
                     GameManager.noOfColumns = 9;
+                    GameManager.Tokens = "2";
                     break;
                 case 77:
                     GameManager.noOfRows = 7;
                     GameManager.noOfColumns = 11;
+                    GameManager.Tokens = "3";
                     break;
                 case 91:
                     GameManager.noOfRows = 7;
                     GameManager.noOfColumns = 13;
+                    GameManager.Tokens = "4";
                     break;
 
 
@@ -237,28 +242,36 @@ public class MainMenu : MonoBehaviour {
         else
         {
             CreatePuzzle.rotatePieces = rotationToggle.isOn;
-            GameManager.instance.image = Resources.Load(GameManager.currentFolderName + "\\" + GameManager.currentImage) as Texture;
-            GameManager.instance.allPieces = new PuzzlePiece[GameManager.noOfRows * GameManager.noOfColumns];
-
-            GameManager.currentKey = GameManager.currentFolderName + "_" + GameManager.currentImage + "_" + GameManager.noOfRows + "_" + GameManager.noOfColumns + (rotationToggle.isOn ? "_rot" : string.Empty);
-            GameManager.currentPuzzleData = GameManager.instance.saveData.findPuzzle(GameManager.currentKey);
-
-            // Starting fresh replaces any found entry with a new one holding rows*columns pieces.
-            GameManager.currentPuzzleData = new PuzzleSaveData(GameManager.currentKey);
-            GameManager.currentPuzzleData.addNewPieces(GameManager.noOfRows * GameManager.noOfColumns);
-            // The old entry with the same key is removed before the new one is added, so each key
-            // appears once.
-            Manager.GetComponent<GameManager>().saveData.removePuzzle(GameManager.currentKey);
-            // In mode 2 the new puzzle is not added to the saved list, so it does not show among
-            // saved games.
-            if (GameManager.GameStatusPlay != 2)
-            {
-                Manager.GetComponent<GameManager>().saveData.puzzles.Add(GameManager.currentPuzzleData);
-            }
-            
-            SceneManager.LoadScene("GamePlay");
+            NewPuzzle();
         }
 	}
+
+    /// <summary>
+    /// Sets up a fresh puzzle of the current image, size and rotation, and opens it.
+    /// </summary>
+    public static void NewPuzzle()
+    {
+        GameManager.instance.image = Resources.Load(GameManager.currentFolderName + "\\" + GameManager.currentImage) as Texture;
+        GameManager.instance.allPieces = new PuzzlePiece[GameManager.noOfRows * GameManager.noOfColumns];
+
+        GameManager.currentKey = GameManager.currentFolderName + "_" + GameManager.currentImage + "_" + GameManager.noOfRows + "_" + GameManager.noOfColumns + (CreatePuzzle.rotatePieces ? "_rot" : string.Empty);
+        GameManager.currentPuzzleData = GameManager.instance.saveData.findPuzzle(GameManager.currentKey);
+
+        // Starting fresh replaces any found entry with a new one holding rows*columns pieces.
+        GameManager.currentPuzzleData = new PuzzleSaveData(GameManager.currentKey);
+        GameManager.currentPuzzleData.addNewPieces(GameManager.noOfRows * GameManager.noOfColumns);
+        // The old entry with the same key is removed before the new one is added, so each key
+        // appears once.
+        GameManager.instance.saveData.removePuzzle(GameManager.currentKey);
+        // In mode 2 the new puzzle is not added to the saved list, so it does not show among
+        // saved games.
+        if (GameManager.GameStatusPlay != 2)
+        {
+            GameManager.instance.saveData.puzzles.Add(GameManager.currentPuzzleData);
+        }
+
+        SceneManager.LoadScene("GamePlay");
+    }
 
 	public void LoadDataYesClicked(){
 		SceneManager.LoadScene ("GamePlay");

@@ -103,8 +103,8 @@ public class ScrollViewImageItem : MonoBehaviour {
 	}
 
 	public void CloseImage(){
-		Debug.Log (Categoria + "_" + myImageName + GetTokens() + (Rotar? "_rot:" : string.Empty));
-		Manager.GetComponent<GameManager>().Deletedsave(Categoria + "_" + myImageName + GetTokens() + (Rotar? "_rot:" : string.Empty));
+		Debug.Log (Categoria + "_" + myImageName + GetTokens() + (Rotar? "_rot" : string.Empty));
+		Manager.GetComponent<GameManager>().Deletedsave(Categoria + "_" + myImageName + GetTokens() + (Rotar? "_rot" : string.Empty));
 	}
 
 }

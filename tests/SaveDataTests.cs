@@ -2,6 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
+[Collection("engine")]
 public class SaveDataTests
 {
     static PuzzleSaveData Puzzle(string name, params bool[] placed)
