@@ -28,7 +28,7 @@ public static class Program
             {
                 Run(line.Trim());
             }
-            catch (ArgumentException e)
+            catch (Exception e) when (e is ArgumentException || e is FormatException)
             {
                 Console.WriteLine("error: " + e.Message);
             }

@@ -125,7 +125,6 @@ public class GamePlayGUI : MonoBehaviour
         string next = (int.Parse(GameManager.currentImage) + 1).ToString();
         GameManager.currentImage = Resources.Load(GameManager.currentFolderName + "\\" + next) == null ? "1" : next;
         MainMenu.NewPuzzle();
-        Time.timeScale = 1;
     }
 
     public void ShowDoneScreen()
