@@ -20,11 +20,12 @@ public class OneSignal
     public class UnityBuilder
     {
         internal string appId;
-        NotificationOpened opened;
 
+        /// <summary>
+        /// No notification ever opens here, so the handler is never called.
+        /// </summary>
         public UnityBuilder HandleNotificationOpened(NotificationOpened handler)
         {
-            opened = handler;
             return this;
         }
 
