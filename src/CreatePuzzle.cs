@@ -141,6 +141,9 @@ public class CreatePuzzle : MonoBehaviour
         // A saved scale overrides the halved default, so a piece that was picked up keeps its full
         // size.
         if(pieceData != null) temp.transform.localScale = new Vector3(pieceData.sx, pieceData.sy, pieceData.sz);
+        // Flagged before any piece is placed, because each Place saves every piece's flag over the
+        // save data that the restore loop reads.
+        if (pieceData != null) temp.GetComponent<PuzzlePiece>().isPlaced = pieceData.isPlaced;
         if (rotatePieces)
         {
             int rot = 0;

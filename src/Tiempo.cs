@@ -50,7 +50,8 @@ public class Tiempo : MonoBehaviour
             case 1:
                 // The save is stored as "minutes:seconds". With no save, "00:00" starts the timer
                 // from zero.
-                aux = PlayerPrefs.GetString("Tiempo-" + GameManager.currentFolderName + "-" + GameManager.currentImage + "-" + GameManager.Tokens, "00:00").Split(':');
+                GameManager.GameTime = PlayerPrefs.GetString("Tiempo-" + GameManager.currentFolderName + "-" + GameManager.currentImage + "-" + GameManager.Tokens, "00:00");
+                aux = GameManager.GameTime.Split(':');
                 Tiemp = float.Parse(aux[1]);
                 Aux2 = int.Parse(aux[0]);
                 break;

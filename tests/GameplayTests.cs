@@ -35,9 +35,10 @@ public class GameplayTests
     [Fact]
     public void WithRotationATapOrRotateTurnsAPieceAndATurnedPieceDoesNotSnap()
     {
-        string output = Host.Play(Play.ToSizePanel("Normal Mode").Then("toggle Rotation").Then(Play.Start, "show", "tap Piece 00", "wait 0.5", "show", "click Rotate", "wait 0.5", "show").Then(Play.Solve(3, 5), "show"));
+        string output = Host.Play(Play.ToSizePanel("Normal Mode").Then("toggle Rotation").Then(Play.Start, "click Rotate", "show", "tap Piece 00", "wait 0.5", "show", "click Rotate", "wait 0.5", "show").Then(Play.Solve(3, 5), "show"));
         string[] shows = Play.Shows(output);
 
+        Assert.Contains("exception: System.NullReferenceException", output);
         Assert.All(shows[0].Split('\n').Where(l => l.StartsWith("  Piece ")), l => Assert.Matches(" z (0|90|180|270) ", l));
         Assert.Equal((Play.Angle(shows[0], "Piece 00") + 90) % 360, Play.Angle(shows[1], "Piece 00"));
         Assert.Equal((Play.Angle(shows[1], "Piece 00") + 90) % 360, Play.Angle(shows[2], "Piece 00"));

@@ -26,18 +26,24 @@ public class SavedGameTests
     {
         string data = Host.NewDataFolder();
         string first = Host.PlayOn(data, Play.ToSizePanel("Normal Mode", 3).Then(Play.Start, "drag Piece 00 -0.8 0.4", "wait 2", "drag Piece 10 -0.4 0.4", "show"));
-        string resumed = Host.PlayOn(data, ResumeFirst.Take(3).ToArray().Then("show").Then(ResumeFirst.Skip(3).ToArray(), "show").Then(Play.Solve(3, 5), "wait 1.2", "click Menu", "wait 1", "show"));
-        string[] shows = Play.Shows(resumed);
+        string[] resume = ResumeFirst.Take(3).ToArray().Then("show").Then(ResumeFirst.Skip(3).ToArray(), "show");
+        string resumed = Host.PlayOn(data, resume);
+        string again = Host.PlayOn(data, resume.Then(Play.Solve(3, 5), "wait 1.2", "click Menu", "wait 1", "show"));
+        string[] shows = Play.Shows(resumed).Concat(Play.Shows(again)).ToArray();
 
         Assert.Equal("Title: text \"Load Mode\"", Play.Last(shows[0], "Title"));
         Assert.Null(Play.Last(shows[0], "Back"));
         Assert.Contains("  ImageItem(Clone): texture Animals/3\n    Progress: text \"13%\"\n    Pieces: text \"15\"\n    CloseW\n", shows[0]);
         Assert.Contains("ad interstitial shown", shows[0]);
         Assert.Equal(Play.Last(first, "Piece 00"), Play.Last(shows[1], "Piece 00"));
+        Assert.Equal(Play.Last(first, "Piece 10"), Play.Last(shows[1], "Piece 10"));
         Assert.Equal(Play.Last(first, "Piece 42").Split(',').Take(2), Play.Last(shows[1], "Piece 42").Split(',').Take(2));
         Assert.Equal("Clock: text \"0:04\"", Play.Last(shows[1], "Clock"));
-        Assert.Equal("Star Count: text \"1\"", Play.Last(shows[2], "Star Count"));
-        Assert.DoesNotContain("ImageItem(Clone)", shows[2]);
+        Assert.Contains("    Progress: text \"13%\"\n", shows[2]);
+        Assert.Equal("Clock: text \"0:04\"", Play.Last(shows[3], "Clock"));
+        Assert.DoesNotContain("exception", again);
+        Assert.Equal("Star Count: text \"1\"", Play.Last(shows[4], "Star Count"));
+        Assert.DoesNotContain("ImageItem(Clone)", shows[4]);
     }
 
     [Fact]

@@ -79,7 +79,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
-            foreach (UnityAction call in listeners.ToList()) call();
+            foreach (UnityAction call in listeners.ToList()) Engine.Guard(() => call());
         }
     }
 
@@ -92,7 +92,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
-            foreach (UnityAction<T0> call in listeners.ToList()) call(arg0);
+            foreach (UnityAction<T0> call in listeners.ToList()) Engine.Guard(() => call(arg0));
         }
     }
 }
