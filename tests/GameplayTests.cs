@@ -96,7 +96,7 @@ public class GameplayTests
         string data = Host.NewDataFolder();
         string normal = Host.PlayOn(data, Play.ToSizePanel("Normal Mode", 2).Then(Play.Start).Then(Play.Solve(3, 5), "wait 1.2", "click Next", "wait 0.1", "show"));
         Host.PlayOn(data, Play.ToSizePanel("Normal Mode", 3).Then(Play.Start, "drag Piece 00 -0.8 0.4"));
-        string load = Host.PlayOn(data, new[] { "wait 3", "click Load Data", "wait 1", "click ImageItem(Clone)#1", "wait 0.1", "click ImageItem(Clone)#1", "wait 1" }.Then(Play.Solve(3, 5), "wait 1.2", "click Next", "wait 1", "show"));
+        string load = Host.PlayOn(data, Play.ResumeFirst.Then(Play.Solve(3, 5), "wait 1.2", "click Next", "wait 1", "show"));
 
         Assert.Contains("Piece 42: at (0.80, -0.40, -1.07) scale (0.20, 0.20, 0.50) z 0 texture Animals/3", normal);
         Assert.Null(Play.Last(Play.Shows(load)[0], "Done Screen"));

@@ -55,6 +55,11 @@ public static class Play
     /// </summary>
     public static readonly string[] Start = { "click Start", "wait 0.1", "click Start", "wait 1" };
 
+    /// <summary>
+    /// From the start to the first saved game of Load Data, resumed (the first press shows an ad).
+    /// </summary>
+    public static readonly string[] ResumeFirst = { "wait 3", "click Load Data", "wait 1", "click ImageItem(Clone)#1", "wait 0.1", "click ImageItem(Clone)#1", "wait 1" };
+
     public static string[] Solve(int rows, int columns)
     {
         System.Collections.Generic.List<string> drags = new System.Collections.Generic.List<string>();

@@ -5,13 +5,11 @@ using Xunit;
 
 public class SavedGameTests
 {
-    static readonly string[] ResumeFirst = { "wait 3", "click Load Data", "wait 1", "click ImageItem(Clone)#1", "wait 0.1", "click ImageItem(Clone)#1", "wait 1" };
-
     [Fact]
     public void PlacementsAreWrittenAndPauseOrBackgroundKeepLoosePiecesInTheRun()
     {
         string data = Host.NewDataFolder();
-        string output = Host.PlayOn(data, Play.ToSizePanel("Normal Mode", 2).Then(Play.Start, "wait 1", "drag Piece 00 -0.8 0.4", "drag Piece 10 0.5 0.1", "background", "drag Piece 20 0.3 -0.1", "click Pause", "click Menu", "wait 0.1", "click Home", "wait 0.1").Then(ResumeFirst.Skip(1).ToArray(), "show"));
+        string output = Host.PlayOn(data, Play.ToSizePanel("Normal Mode", 2).Then(Play.Start, "wait 1", "drag Piece 00 -0.8 0.4", "drag Piece 10 0.5 0.1", "background", "drag Piece 20 0.3 -0.1", "click Pause", "click Menu", "wait 0.1", "click Home", "wait 0.1").Then(Play.ResumeFirst.Skip(1).ToArray(), "show"));
         string save = File.ReadAllText(Path.Combine(data, "saveData.dat"));
 
         Assert.Matches("^Piece 10: at \\(0\\.50, 0\\.10, -1\\.\\d\\d\\) scale \\(0\\.40, 0\\.40, 1\\.00\\)", Play.Last(output, "Piece 10"));
@@ -26,7 +24,7 @@ public class SavedGameTests
     {
         string data = Host.NewDataFolder();
         string first = Host.PlayOn(data, Play.ToSizePanel("Normal Mode", 3).Then(Play.Start, "drag Piece 00 -0.8 0.4", "wait 2", "drag Piece 10 -0.4 0.4", "show"));
-        string[] resume = ResumeFirst.Take(3).ToArray().Then("show").Then(ResumeFirst.Skip(3).ToArray(), "show");
+        string[] resume = Play.ResumeFirst.Take(3).ToArray().Then("show").Then(Play.ResumeFirst.Skip(3).ToArray(), "show");
         string resumed = Host.PlayOn(data, resume);
         string again = Host.PlayOn(data, resume.Then(Play.Solve(3, 5), "wait 1.2", "click Menu", "wait 1", "show"));
         string[] shows = Play.Shows(resumed).Concat(Play.Shows(again)).ToArray();
