@@ -16,7 +16,6 @@ public static class Program
 
     public static void Main(string[] args)
     {
-        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Application.persistentDataPath = Path.GetFullPath(args.Length > 0 ? args[0] : "data");
         Directory.CreateDirectory(Application.persistentDataPath);
         Scenes.Register();
@@ -45,7 +44,7 @@ public static class Program
             case "":
                 break;
             case "wait":
-                for (int i = (int)Math.Round(float.Parse(name) * 30); i > 0; i--) Engine.Frame(FrameTime);
+                for (int i = (int)Math.Round(float.Parse(name, CultureInfo.InvariantCulture) * 30); i > 0; i--) Engine.Frame(FrameTime);
                 break;
             case "click":
                 Find<Button>(name).onClick.Invoke();
@@ -62,7 +61,7 @@ public static class Program
                 break;
             case "drag":
                 GameObject dragged = Press(string.Join(" ", words.SkipLast(2)));
-                Input.mousePosition = new Vector3(float.Parse(words[^2]), float.Parse(words[^1]), 0);
+                Input.mousePosition = new Vector3(float.Parse(words[^2], CultureInfo.InvariantCulture), float.Parse(words[^1], CultureInfo.InvariantCulture), 0);
                 for (int i = 0; i < 20; i++)
                 {
                     Send(dragged, "OnMouseOver", "OnMouseDrag");

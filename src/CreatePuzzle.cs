@@ -125,8 +125,8 @@ public class CreatePuzzle : MonoBehaviour
         tempShadowTranform.GetComponent<MeshRenderer>().sortingOrder = count;
 
         // Each later piece sits skinWidth further back, so pieces that overlap never share the
-        // same depth.
-        temp.transform.position -= count * skinWidth * Vector3.forward; // change the z order so the pieces can be visible separately 
+        // same depth. A restored piece's saved z already has it.
+        if (pieceData == null) temp.transform.position -= count * skinWidth * Vector3.forward; // change the z order so the pieces can be visible separately 
         temp.transform.localScale = temp.transform.localScale * 0.5f;
 
         temp.GetComponent<PuzzlePiece>().center = frame;

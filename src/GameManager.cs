@@ -167,9 +167,9 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            // The instance is assigned again below even on a duplicate, so the newest GameManager
-            // always becomes the instance.
+            // A duplicate is destroyed and stops here, so the first GameManager stays the instance.
             Destroy(gameObject);
+            return;
         }
         instance = this;
         LoadData();

@@ -106,8 +106,8 @@ public class GamePlayGUI : MonoBehaviour
         Popup.GetComponent<AdManager>().ShowBanner();
 
         AudioManager.instance.ButtonSound();
-        // selectedPiece is set only once a piece has been pressed; before that it is null.
-        GameManager.instance.selectedPiece.rotate();
+        // selectedPiece is set only once a piece has been pressed; until then nothing turns.
+        if (GameManager.instance.selectedPiece != null) GameManager.instance.selectedPiece.rotate();
     }
 
     public void ResumeButtonClicked()
@@ -123,7 +123,7 @@ public class GamePlayGUI : MonoBehaviour
         AudioManager.instance.ButtonSound();
         // The next image of the folder, or the first after the last one.
         string next = (int.Parse(GameManager.currentImage) + 1).ToString();
-        GameManager.currentImage = Resources.Load(GameManager.currentFolderName + "\\" + next) == null ? "1" : next;
+        GameManager.currentImage = Resources.Load(GameManager.currentFolderName + "/" + next) == null ? "1" : next;
         MainMenu.NewPuzzle();
     }
 

@@ -188,7 +188,7 @@ public class MainMenu : MonoBehaviour {
         else
         {
             CreatePuzzle.rotatePieces = rot;
-            GameManager.instance.image = Resources.Load(GameManager.currentFolderName + "\\" + GameManager.currentImage) as Texture;
+            GameManager.instance.image = Resources.Load(GameManager.currentFolderName + "/" + GameManager.currentImage) as Texture;
             GameManager.instance.allPieces = new PuzzlePiece[fichas];
             switch (fichas)
             {
@@ -251,7 +251,7 @@ public class MainMenu : MonoBehaviour {
     /// </summary>
     public static void NewPuzzle()
     {
-        GameManager.instance.image = Resources.Load(GameManager.currentFolderName + "\\" + GameManager.currentImage) as Texture;
+        GameManager.instance.image = Resources.Load(GameManager.currentFolderName + "/" + GameManager.currentImage) as Texture;
         GameManager.instance.allPieces = new PuzzlePiece[GameManager.noOfRows * GameManager.noOfColumns];
 
         GameManager.currentKey = GameManager.currentFolderName + "_" + GameManager.currentImage + "_" + GameManager.noOfRows + "_" + GameManager.noOfColumns + (CreatePuzzle.rotatePieces ? "_rot" : string.Empty);

@@ -42,7 +42,7 @@ public class ScrollViewManager : MonoBehaviour {
                     ClearScrollList();
                     string folderPath = PuzzleImagesData.instance.foldersInfo[0].folderName;
                     GameManager.currentFolderName = folderPath;
-                    PopulateScrollListWithImagesInFolder(folderPath + "\\",0);
+                    PopulateScrollListWithImagesInFolder(folderPath + "/",0);
                 }
                 break;
             case 1:
@@ -99,7 +99,7 @@ public class ScrollViewManager : MonoBehaviour {
                     ClearScrollList();
                     string folderPath = PuzzleImagesData.instance.foldersInfo[0].folderName;
                     GameManager.currentFolderName = folderPath;
-                    PopulateScrollListWithImagesInFolder(folderPath + "\\", 0);
+                    PopulateScrollListWithImagesInFolder(folderPath + "/", 0);
                 }
                 break;
         }
@@ -160,7 +160,7 @@ public class ScrollViewManager : MonoBehaviour {
 			GameObject item = (GameObject)Instantiate(scrollViewImageItemPrefab, Vector3.zero, Quaternion.identity);
 			item.transform.SetParent(scrollViewContentTransform);
 			item.transform.localScale = Vector3.one;
-			item.GetComponent<PrefabComponent>().GetprefabComponnts(folderPath[i].GetnameCategoria() + "\\", folderPath[i].GetnameImagen(), folderPath[i].GetProgreso(), folderPath[i].GetFichas(), folderPath[i].GetnameCategoria(), folderPath[i].GetRotar());
+			item.GetComponent<PrefabComponent>().GetprefabComponnts(folderPath[i].GetnameCategoria() + "/", folderPath[i].GetnameImagen(), folderPath[i].GetProgreso(), folderPath[i].GetFichas(), folderPath[i].GetnameCategoria(), folderPath[i].GetRotar());
 			counter++;
 		}
 
@@ -177,7 +177,7 @@ public class ScrollViewManager : MonoBehaviour {
 		MainMenu.instance.titleText.text = folderName;
 
 		ClearScrollList ();
-		PopulateScrollListWithImagesInFolder(folderName + "\\", ind);
+		PopulateScrollListWithImagesInFolder(folderName + "/", ind);
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -113,7 +114,7 @@ public class Tiempo : MonoBehaviour
         }
         // The fraction is dropped and a single digit is padded, so 7.25 seconds with 3 minutes
         // reads "3:07".
-        aux = string.Format("" + Tiemp).Split('.');
+        aux = Tiemp.ToString(CultureInfo.InvariantCulture).Split('.');
         if (aux[0].Length == 1)
         {
             aux[0] = "0" + aux[0];
@@ -130,7 +131,7 @@ public class Tiempo : MonoBehaviour
             Aux2++;
             Tiemp = 0;
         }
-        aux = string.Format("" + Tiemp).Split('.');
+        aux = Tiemp.ToString(CultureInfo.InvariantCulture).Split('.');
         if (aux[0].Length == 1)
         {
             aux[0] = "0" + aux[0];

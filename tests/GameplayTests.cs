@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -38,7 +39,7 @@ public class GameplayTests
         string output = Host.Play(Play.ToSizePanel("Normal Mode").Then("toggle Rotation").Then(Play.Start, "click Rotate", "show", "tap Piece 00", "wait 0.5", "show", "click Rotate", "wait 0.5", "show").Then(Play.Solve(3, 5), "show"));
         string[] shows = Play.Shows(output);
 
-        Assert.Contains("exception: System.NullReferenceException", output);
+        Assert.DoesNotContain("exception", output);
         Assert.All(shows[0].Split('\n').Where(l => l.StartsWith("  Piece ")), l => Assert.Matches(" z (0|90|180|270) ", l));
         Assert.Equal((Play.Angle(shows[0], "Piece 00") + 90) % 360, Play.Angle(shows[1], "Piece 00"));
         Assert.Equal((Play.Angle(shows[1], "Piece 00") + 90) % 360, Play.Angle(shows[2], "Piece 00"));
@@ -169,9 +170,26 @@ public class GameplayRuleTests
     }
 
     [Fact]
+    public void TheClockDropsTheFractionWhereTheDecimalSeparatorIsAComma()
+    {
+        Tiempo clock = new GameObject("Timer").AddComponent<Tiempo>();
+        GameManager.StopApp = false;
+        Time.deltaTime = 0.25f;
+        clock.Tiemp = 7.5f;
+
+        CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+        string up = clock.FormatTime();
+        string down = clock.ReFormatTime();
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Assert.Equal("0:07", up);
+        Assert.Equal("0:07", down);
+    }
+
+    [Fact]
     public void AStarOrACupIsGivenOnceForEachImageAndSize()
     {
         Application.persistentDataPath = Host.NewDataFolder();
+        GameManager.instance = null;
         GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
         GameManager.currentFolderName = "Animals";
         GameManager.currentImage = "2";

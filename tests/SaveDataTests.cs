@@ -41,6 +41,7 @@ public class SaveDataTests
         Application.persistentDataPath = Host.NewDataFolder();
         string file = Path.Combine(Application.persistentDataPath, "saveData.dat");
         File.WriteAllText(file, "{ not json");
+        GameManager.instance = null;
         GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
 
         Assert.Empty(manager.saveData.puzzles);

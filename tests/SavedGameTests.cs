@@ -94,7 +94,7 @@ public class SavedGameRuleTests
         Assert.Contains("  ImageItem(Clone): texture Animals/2\n    Progress: text \"20%\"\n    Pieces: text \"35\"", shows[0]);
         Assert.Contains("  ImageItem(Clone): texture Landscapes/1\n    Progress: text \"00%\"\n    Pieces: text \"91\"", shows[0]);
         Assert.Equal("Clock: text \"2:05\"", Play.Last(shows[1], "Clock"));
-        Assert.Matches("^Piece 126: at \\(1\\.50, 0\\.00, -0\\.\\d\\d\\) scale \\(0\\.10, 0\\.10, 0\\.10\\) z 0 texture Landscapes/1", Play.Last(shows[1], "Piece 126"));
+        Assert.Matches("^Piece 126: at \\(1\\.50, 0\\.00, 0\\.00\\) scale \\(0\\.10, 0\\.10, 0\\.10\\) z 0 texture Landscapes/1", Play.Last(shows[1], "Piece 126"));
         Assert.Equal("Clock: text \"0:40\"", Play.Last(shows[2], "Clock"));
         Assert.Equal(180, Play.Angle(shows[2], "Piece 64"));
         Assert.StartsWith("Piece 00: at (-0.86, 0.48, 0.50)", Play.Last(shows[2], "Piece 00"));
