@@ -136,7 +136,7 @@ public static class Scenes
 
         Valorar valorar = Make("Valorar").AddComponent<Valorar>();
         valorar.fondo = Make("Rate Popup", null, false);
-        valorar.idiomas = new[] { LanguageManager.languangeInstance._text(false, 33) };
+        valorar.idiomas = new[] { LanguageManager.languageInstance._text(false, 33) };
         Label("Title", valorar.fondo, 32);
         Label("Texto", valorar.fondo, 33);
         Button("Rate", valorar.fondo, valorar.SiValorar, 7);

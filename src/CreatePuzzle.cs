@@ -119,10 +119,10 @@ public class CreatePuzzle : MonoBehaviour
         temp.GetComponent<MeshRenderer>().sortingLayerName = sortingLayerName;
         temp.GetComponent<MeshRenderer>().sortingOrder = count;
         
-        Transform tempShadowTranform = temp.transform.Find("Shadow");
-        tempShadowTranform.GetComponent<MeshFilter>().mesh = mesh;
-        tempShadowTranform.GetComponent<MeshRenderer>().sortingLayerName = sortingLayerName;
-        tempShadowTranform.GetComponent<MeshRenderer>().sortingOrder = count;
+        Transform shadowTransform = temp.transform.Find("Shadow");
+        shadowTransform.GetComponent<MeshFilter>().mesh = mesh;
+        shadowTransform.GetComponent<MeshRenderer>().sortingLayerName = sortingLayerName;
+        shadowTransform.GetComponent<MeshRenderer>().sortingOrder = count;
 
         // Each later piece sits skinWidth further back, so pieces that overlap never share the
         // same depth. A restored piece's saved z already has it.

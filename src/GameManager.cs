@@ -250,7 +250,7 @@ public class GameManager : MonoBehaviour
         SaveToFile();
     }
 
-    public void saveStarts()
+    public void saveStars()
     {
         PlayerPrefs.SetInt(currentFolderName + "-" + currentImage + "-" + Tokens, 1);
         saveData.stars += 1;
@@ -262,13 +262,13 @@ public class GameManager : MonoBehaviour
         saveData.cups += 1;
     }
 
-    public void FindPrefs(string namepref, bool saveStart)
+    public void FindPrefs(string namepref, bool saveStar)
     {
         if (PlayerPrefs.GetInt(namepref, 0) == 0)
         {
-            if (saveStart)
+            if (saveStar)
             {
-                saveStarts();
+                saveStars();
             }
             else
             {
@@ -340,14 +340,14 @@ public class GameManager : MonoBehaviour
             if (GameStatusPlay != 2)
             {
                 currentPuzzleData.reset = false;
-                PuzzleSaveData tmpPData1 = saveData.findPuzzle(currentKey);
-                if (tmpPData1 == null)
+                PuzzleSaveData savedPuzzle = saveData.findPuzzle(currentKey);
+                if (savedPuzzle == null)
                 {
                     currentPuzzleData.cleared = false;
                 }
                 else
                 {
-                    currentPuzzleData.cleared = tmpPData1.cleared;
+                    currentPuzzleData.cleared = savedPuzzle.cleared;
                 }
 
                 instance.SaveData();
@@ -370,7 +370,7 @@ public class GameManager : MonoBehaviour
         File.WriteAllText(Application.persistentDataPath + "/saveData.dat", json);
     }
 
-    public void Deletedsave(string name)
+    public void DeleteSave(string name)
     {
         saveData.removePuzzle(name);
         SaveToFile();

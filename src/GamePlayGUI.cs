@@ -41,8 +41,8 @@ public class GamePlayGUI : MonoBehaviour
 
     void ShowDefaultText()
     {
-        edgeButtonText.text = LanguageManager.languangeInstance._text(condition, 23);
-        showImageButtonText.text = LanguageManager.languangeInstance._text(condition, 22);
+        edgeButtonText.text = LanguageManager.languageInstance._text(condition, 23);
+        showImageButtonText.text = LanguageManager.languageInstance._text(condition, 22);
     }
 
 
@@ -65,11 +65,11 @@ public class GamePlayGUI : MonoBehaviour
         showEdges = !showEdges;
         if (showEdges)
         {
-            edgeButtonText.text = LanguageManager.languangeInstance._text(condition, 30);
+            edgeButtonText.text = LanguageManager.languageInstance._text(condition, 30);
         }
         else
         {
-            edgeButtonText.text = LanguageManager.languangeInstance._text(condition, 23);
+            edgeButtonText.text = LanguageManager.languageInstance._text(condition, 23);
         }
         GameManager.instance.ShowEdges(showEdges);
     }
@@ -84,11 +84,11 @@ public class GamePlayGUI : MonoBehaviour
         boardImageRenderer.gameObject.SetActive(!boardImageRenderer.gameObject.activeSelf);
         if (boardImageRenderer.gameObject.activeSelf)
         {
-            showImageButtonText.text = LanguageManager.languangeInstance._text(condition, 22);
+            showImageButtonText.text = LanguageManager.languageInstance._text(condition, 22);
         }
         else
         {
-            showImageButtonText.text = LanguageManager.languangeInstance._text(condition, 29);
+            showImageButtonText.text = LanguageManager.languageInstance._text(condition, 29);
         }
     }
 

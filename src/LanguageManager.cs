@@ -1,6 +1,6 @@
 public class LanguageManager
 {
-    public static LanguageManager languangeInstance = new LanguageManager();
+    public static LanguageManager languageInstance = new LanguageManager();
 
     /// <summary>
     /// Index is a position in the language text arrays; the last return can never be reached.

@@ -20,7 +20,7 @@ public class LanguajegeSelector : MonoBehaviour {
     public void LanguajeBool()
     {
         value = !value;
-        tagName.text =  LanguageManager.languangeInstance._text(value,0);
+        tagName.text =  LanguageManager.languageInstance._text(value,0);
         SaveLanguage(value);
         if(SceneTexts != null)
         {

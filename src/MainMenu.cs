@@ -51,7 +51,7 @@ public class MainMenu : MonoBehaviour {
         // valid size.
         GameManager.noOfRows = 3;
         GameManager.noOfColumns = 5;
-        Icono.sprite = GetSprit();
+        Icono.sprite = GetSprite();
         starText.text = GetScoreText();
 
     }
@@ -81,7 +81,7 @@ public class MainMenu : MonoBehaviour {
         return GameManager.instance.saveData.stars.ToString();
     }
 
-    public Sprite GetSprit()
+    public Sprite GetSprite()
     {
         switch (GameManager.GameStatusPlay)
         {

@@ -10,16 +10,16 @@ public class PrefabComponent : MonoBehaviour {
 		// Found by name, so Show needs an object called "Main Menu Screen" in the scene.
 		Manager = GameObject.Find ("Main Menu Screen");
 	}
-	public void GetprefabComponnts(string a,string b,string c,int d,string e,bool f){
+	public void GetPrefabComponents(string folderPath,string imageName,string progress,int pieces,string category,bool rotate){
 		switch (GameManager.GameStatusPlay) {
 			case 0:
-				PrefabMain.GetComponent<ScrollViewImageItem> ().ApplySettings (a,b);
+				PrefabMain.GetComponent<ScrollViewImageItem> ().ApplySettings (folderPath,imageName);
 				break;
 			case 1:
-				PrefabMain.GetComponent<ScrollViewImageItem> ().ApplySettingsLoad(a,b,c,d,e,f);
+				PrefabMain.GetComponent<ScrollViewImageItem> ().ApplySettingsLoad(folderPath,imageName,progress,pieces,category,rotate);
 				break;
 			case 2:
-				PrefabMain.GetComponent<ScrollViewImageItem> ().ApplySettings (a,b);
+				PrefabMain.GetComponent<ScrollViewImageItem> ().ApplySettings (folderPath,imageName);
 				break;
 		}
 	}

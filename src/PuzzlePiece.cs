@@ -128,8 +128,8 @@ public class PuzzlePiece : MonoBehaviour
         if (sides[1] != 0)
         {
             transform.localScale = new Vector3(width * 0.5f, height * 0.5f, 0.5f);
-            float newX = sides[1] == -1 ? rightBottom.position.y : leftTop.position.y;
-            transform.position = new Vector3(transform.position.x, newX, transform.position.z);
+            float newY = sides[1] == -1 ? rightBottom.position.y : leftTop.position.y;
+            transform.position = new Vector3(transform.position.x, newY, transform.position.z);
         }
 
 

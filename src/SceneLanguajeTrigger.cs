@@ -26,7 +26,7 @@ public class SceneLanguajeTrigger : MonoBehaviour {
 		yield return null;
 		for (int i = 0; i < texts.Length; i++)
 		{
-			texts[i].text = LanguageManager.languangeInstance._text(condition, index[i]);
+			texts[i].text = LanguageManager.languageInstance._text(condition, index[i]);
 		}
 	}
 
@@ -34,7 +34,7 @@ public class SceneLanguajeTrigger : MonoBehaviour {
 	{
 		for (int i = 0; i < texts.Length; i++)
 		{
-			texts[i].text = LanguageManager.languangeInstance._text(_condition, index[i]);
+			texts[i].text = LanguageManager.languageInstance._text(_condition, index[i]);
 		}
 	}
 

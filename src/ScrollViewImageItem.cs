@@ -104,7 +104,7 @@ public class ScrollViewImageItem : MonoBehaviour {
 
 	public void CloseImage(){
 		Debug.Log (Categoria + "_" + myImageName + GetTokens() + (Rotar? "_rot" : string.Empty));
-		Manager.GetComponent<GameManager>().Deletedsave(Categoria + "_" + myImageName + GetTokens() + (Rotar? "_rot" : string.Empty));
+		Manager.GetComponent<GameManager>().DeleteSave(Categoria + "_" + myImageName + GetTokens() + (Rotar? "_rot" : string.Empty));
 	}
 
 }

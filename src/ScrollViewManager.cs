@@ -46,11 +46,10 @@ public class ScrollViewManager : MonoBehaviour {
                 }
                 break;
             case 1:
-                string[] V;
-                float D = 0;
-                string DT = string.Empty;
-                bool Ro = false;
-                LoadObject Temp;
+                string[] parts;
+                float percent = 0;
+                string progress = string.Empty;
+                bool rotate = false;
                 Datos = new List<LoadObject>();
                     for (int i = 0; i < GameDataManager.GetComponent<GameManager>().saveData.puzzles.Count; i++)
                     {
@@ -62,25 +61,24 @@ public class ScrollViewManager : MonoBehaviour {
                         // Save names split on '_' as folder, image, rows, columns and an optional
                         // "rot", so 5 parts means a rotating puzzle; a folder or image name
                         // containing '_' would shift these parts.
-                        V = GameDataManager.GetComponent<GameManager>().saveData.puzzles[i].name.Split('_');
-                        if (V.Length == 5)
-                        { Ro = true; }
-                        else { Ro = false; }
+                        parts = GameDataManager.GetComponent<GameManager>().saveData.puzzles[i].name.Split('_');
+                        if (parts.Length == 5)
+                        { rotate = true; }
+                        else { rotate = false; }
                         if (GameDataManager.GetComponent<GameManager>().saveData.puzzles[i].CorrectPlace() == 0)
-                        { DT = "00%";}
+                        { progress = "00%";}
                         else
                         {
                             // Percent of pieces in place, e.g. 7 of 35 gives 20; only the first
                             // two characters are kept, so 100 shows as "10%".
-                            D = (float)GameDataManager.GetComponent<GameManager>().saveData.puzzles[i].CorrectPlace() / (float)GameDataManager.GetComponent<GameManager>().saveData.puzzles[i].pieces.Count * 100f;
-                            if (D < 10.0f)
-                            { DT = ("0" + D).Substring(0, 2) + "%"; }
+                            percent = (float)GameDataManager.GetComponent<GameManager>().saveData.puzzles[i].CorrectPlace() / (float)GameDataManager.GetComponent<GameManager>().saveData.puzzles[i].pieces.Count * 100f;
+                            if (percent < 10.0f)
+                            { progress = ("0" + percent).Substring(0, 2) + "%"; }
                             else
-                            { DT = (D + "").Substring(0, 2) + "%"; }
+                            { progress = (percent + "").Substring(0, 2) + "%"; }
                         }
                            
-                            Temp = new LoadObject(V[0], V[1], DT, GameDataManager.GetComponent<GameManager>().saveData.puzzles[i].pieces.Count, Ro);
-                            Datos.Add(Temp);
+                            Datos.Add(new LoadObject(parts[0], parts[1], progress, GameDataManager.GetComponent<GameManager>().saveData.puzzles[i].pieces.Count, rotate));
                         }                            
                     }
                 ClearScrollList();
@@ -139,7 +137,7 @@ public class ScrollViewManager : MonoBehaviour {
 			item.transform.SetParent (scrollViewContentTransform);
 			item.transform.localScale = Vector3.one;
            
-            item.GetComponent<PrefabComponent>().GetprefabComponnts(folderPath, (i + 1).ToString(),string.Empty, 0, string.Empty, false);
+            item.GetComponent<PrefabComponent>().GetPrefabComponents(folderPath, (i + 1).ToString(),string.Empty, 0, string.Empty, false);
         }
 		// Number of images found, e.g. images 1..12 give 12.
 		GameManager.NImage = cont;
@@ -151,16 +149,16 @@ public class ScrollViewManager : MonoBehaviour {
 		scrollViewContentTransform.offsetMin = new Vector2 (0, -225 * visMult);
 	}
 
-	public void LoadSaveGamesInHome(List<LoadObject> folderPath)
+	public void LoadSaveGamesInHome(List<LoadObject> savedGames)
     {
 		int counter = 0;
 		
-		for (int i = 0; i < folderPath.Count; i++)
+		for (int i = 0; i < savedGames.Count; i++)
         {
 			GameObject item = (GameObject)Instantiate(scrollViewImageItemPrefab, Vector3.zero, Quaternion.identity);
 			item.transform.SetParent(scrollViewContentTransform);
 			item.transform.localScale = Vector3.one;
-			item.GetComponent<PrefabComponent>().GetprefabComponnts(folderPath[i].GetnameCategoria() + "/", folderPath[i].GetnameImagen(), folderPath[i].GetProgreso(), folderPath[i].GetFichas(), folderPath[i].GetnameCategoria(), folderPath[i].GetRotar());
+			item.GetComponent<PrefabComponent>().GetPrefabComponents(savedGames[i].GetnameCategoria() + "/", savedGames[i].GetnameImagen(), savedGames[i].GetProgreso(), savedGames[i].GetFichas(), savedGames[i].GetnameCategoria(), savedGames[i].GetRotar());
 			counter++;
 		}
 
@@ -203,13 +201,13 @@ public class LoadObject
 	private int Fichas;
      private bool Rotar;
 
-    public LoadObject(string a, string b, string c, int d, bool e)
+    public LoadObject(string category, string image, string progress, int pieces, bool rotate)
     {
-        nameCategoria = a;
-        nameImagen = b;
-        prog = c;
-		Fichas = d;
-		Rotar = e;
+        nameCategoria = category;
+        nameImagen = image;
+        prog = progress;
+		Fichas = pieces;
+		Rotar = rotate;
     }
 
 	public bool GetRotar()

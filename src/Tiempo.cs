@@ -5,14 +5,14 @@ using UnityEngine.UI;
 public class Tiempo : MonoBehaviour
 {
     /// <summary>
-    /// Tiemp holds the seconds within the current minute and Aux2 the whole minutes.
+    /// Tiemp holds the seconds within the current minute and minutes holds the whole minutes.
     /// </summary>
     public static Tiempo instance;
     public float Tiemp;
     public GameObject Obj,TimeOut;
     public Text LabelL;
-    string[] aux;
-    int Aux2;
+    string[] parts;
+    int minutes;
     void Awake()
     {
         // Set in Awake so other scripts can use Tiempo.instance from their Start.
@@ -29,12 +29,12 @@ public class Tiempo : MonoBehaviour
         // grid size.
         if (CreatePuzzle.rotatePieces)
         {
-            Aux2 = Init.instance.GetComponent<PuzzleImagesData>().TimeAttackRotate[i].Minutos;
+            minutes = Init.instance.GetComponent<PuzzleImagesData>().TimeAttackRotate[i].Minutos;
             Tiemp = Init.instance.GetComponent<PuzzleImagesData>().TimeAttackRotate[i].segundos;
         }
         else
         {
-            Aux2 = Init.instance.GetComponent<PuzzleImagesData>().TimeAttackNormal[i].Minutos;
+            minutes = Init.instance.GetComponent<PuzzleImagesData>().TimeAttackNormal[i].Minutos;
             Tiemp = Init.instance.GetComponent<PuzzleImagesData>().TimeAttackNormal[i].segundos;
         }
     }
@@ -46,15 +46,15 @@ public class Tiempo : MonoBehaviour
         {
             case 0:
                 Tiemp = 0;
-                Aux2 = 0;
+                minutes = 0;
                 break;
             case 1:
                 // The save is stored as "minutes:seconds". With no save, "00:00" starts the timer
                 // from zero.
                 GameManager.GameTime = PlayerPrefs.GetString("Tiempo-" + GameManager.currentFolderName + "-" + GameManager.currentImage + "-" + GameManager.Tokens, "00:00");
-                aux = GameManager.GameTime.Split(':');
-                Tiemp = float.Parse(aux[1]);
-                Aux2 = int.Parse(aux[0]);
+                parts = GameManager.GameTime.Split(':');
+                Tiemp = float.Parse(parts[1]);
+                minutes = int.Parse(parts[0]);
                 break;
             case 2:
                 Debug.Log(GameManager.Tokens);
@@ -100,7 +100,7 @@ public class Tiempo : MonoBehaviour
         Tiemp -= Time.deltaTime;
         if (Tiemp <= 0)
         {
-            if (Aux2 == 0)
+            if (minutes == 0)
             {
                 TimeOut.SetActive(true);
                 GameManager.StopApp = true;
@@ -108,18 +108,18 @@ public class Tiempo : MonoBehaviour
             }
             else
             {
-                Aux2--;
+                minutes--;
                 Tiemp = 59;
             }
         }
         // The fraction is dropped and a single digit is padded, so 7.25 seconds with 3 minutes
         // reads "3:07".
-        aux = Tiemp.ToString(CultureInfo.InvariantCulture).Split('.');
-        if (aux[0].Length == 1)
+        parts = Tiemp.ToString(CultureInfo.InvariantCulture).Split('.');
+        if (parts[0].Length == 1)
         {
-            aux[0] = "0" + aux[0];
+            parts[0] = "0" + parts[0];
         }
-        return Aux2 + ":" + aux[0];
+        return minutes + ":" + parts[0];
     }
     public string FormatTime()
     {
@@ -128,15 +128,15 @@ public class Tiempo : MonoBehaviour
         Tiemp += Time.deltaTime;
         if (Tiemp >= 60)
         {
-            Aux2++;
+            minutes++;
             Tiemp = 0;
         }
-        aux = Tiemp.ToString(CultureInfo.InvariantCulture).Split('.');
-        if (aux[0].Length == 1)
+        parts = Tiemp.ToString(CultureInfo.InvariantCulture).Split('.');
+        if (parts[0].Length == 1)
         {
-            aux[0] = "0" + aux[0];
+            parts[0] = "0" + parts[0];
         }
-        return Aux2 + ":" + aux[0];
+        return minutes + ":" + parts[0];
     }
     void Update()
     {

@@ -16,13 +16,13 @@ public class TitleChange : MonoBehaviour
         switch (GameManager.GameStatusPlay)
         {
             case 0:
-                Title.text = LanguageManager.languangeInstance._text(condition, 1);
+                Title.text = LanguageManager.languageInstance._text(condition, 1);
                 break;
             case 1:
-                Title.text = LanguageManager.languangeInstance._text(condition, 31);
+                Title.text = LanguageManager.languageInstance._text(condition, 31);
                 break;
             case 2:
-               Title.text = LanguageManager.languangeInstance._text(condition, 2);
+               Title.text = LanguageManager.languageInstance._text(condition, 2);
                 break;
         }
     }

@@ -120,10 +120,10 @@ public class MenuRuleTests
     public void EachTextHasTheSameIndexInBothLanguagesAndIndexZeroNamesTheOther()
     {
         Assert.Equal(Languages.langInstance.EnglishText.Count, Languages.langInstance.SpanishText.Count);
-        Assert.Equal("Español", LanguageManager.languangeInstance._text(false, 0));
-        Assert.Equal("English", LanguageManager.languangeInstance._text(true, 0));
-        Assert.Equal("Load Mode", LanguageManager.languangeInstance._text(false, 31));
-        Assert.Equal("Modo de Carga", LanguageManager.languangeInstance._text(true, 31));
+        Assert.Equal("Español", LanguageManager.languageInstance._text(false, 0));
+        Assert.Equal("English", LanguageManager.languageInstance._text(true, 0));
+        Assert.Equal("Load Mode", LanguageManager.languageInstance._text(false, 31));
+        Assert.Equal("Modo de Carga", LanguageManager.languageInstance._text(true, 31));
     }
 
     [Fact]
