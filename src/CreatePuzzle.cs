@@ -95,7 +95,7 @@ public class CreatePuzzle : MonoBehaviour
     void CreatePiece(int rowNo, int columnNo, int count, PuzzleSaveData pData)
     {
         // finalPosition is the cell centre. The z term only adds 0.005 for each piece index.
-        Vector3 tempPosition = (Vector3)firstPiecePosition + new Vector3(columnNo * pieceWidth * actualPieceWidth, -rowNo * pieceHeight * actualPieceHeight, -1 - (-1) * count *0.005f );
+        Vector3 tempPosition = (Vector3)firstPiecePosition + new Vector3(columnNo * pieceWidth * actualPieceWidth, -rowNo * pieceHeight * actualPieceHeight, -1 + count * 0.005f);
         Vector3 createPosition = tempPosition;
         // Save entries are stored row-major, so the index is row times columns plus column, and
         // SaveData writes them in the same order.
@@ -104,17 +104,16 @@ public class CreatePuzzle : MonoBehaviour
         {
             createPosition = new Vector3(pieceData.x, pieceData.y, pieceData.z);
         }
-        GameObject temp = Instantiate(puzzlePiecePrefab, createPosition, Quaternion.identity) as GameObject;
+        GameObject temp = Instantiate(puzzlePiecePrefab, createPosition, Quaternion.identity);
         temp.transform.localScale = new Vector3(pieceWidth, pieceHeight, 1);
         // Turned 180 degrees on y so the mesh faces the camera; the texture offset below depends
         // on this orientation.
         temp.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
         
-        temp.name = "Piece " + columnNo + "" + rowNo;
+        temp.name = "Piece " + columnNo + rowNo;
         Mesh mesh = GetMeshFilter(rowNo, columnNo);
         temp.GetComponent<MeshFilter>().mesh = mesh;
 
-        temp.GetComponent<MeshRenderer>().sortingOrder = count;
         temp.GetComponent<MeshRenderer>().material.mainTexture = image;
         temp.GetComponent<MeshRenderer>().sortingLayerName = sortingLayerName;
         temp.GetComponent<MeshRenderer>().sortingOrder = count;

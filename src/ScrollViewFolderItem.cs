@@ -35,8 +35,7 @@ public class ScrollViewFolderItem : MonoBehaviour {
 		myFolderName = folderData.folderName;
 		folderNameText.text = myFolderName;
 		// The folder thumbnail is the resource named "1" inside that folder.
-		Texture tempImage = Resources.Load(myFolderName + "/1") as Texture;
-		itemImage.texture = tempImage;
+		itemImage.texture = Resources.Load(myFolderName + "/1") as Texture;
 		index = ind;
         // Folders not marked free show the lock.
         lockImage.SetActive(!folderData.isFree);

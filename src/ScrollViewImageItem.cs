@@ -57,8 +57,7 @@ public class ScrollViewImageItem : MonoBehaviour {
 	internal void ApplySettings(string folderPath, string imageName){
         requiredStars = 0;
         myImageName = imageName;
-		Texture tempImage = Resources.Load (folderPath + imageName) as Texture;
-		itemImage.texture = tempImage;
+		itemImage.texture = Resources.Load (folderPath + imageName) as Texture;
 
         // requiredStars is always 0 here, so the lock is never shown.
         lockImage.SetActive (GameManager.instance.saveData.stars < requiredStars);
@@ -68,8 +67,7 @@ public class ScrollViewImageItem : MonoBehaviour {
 
 		Categoria = Categ;
 		myImageName = imageName;
-		Texture tempImage = Resources.Load (folderPath + imageName) as Texture;
-		itemImage.texture = tempImage;
+		itemImage.texture = Resources.Load (folderPath + imageName) as Texture;
 
 		Tex.SetActive (true);
 		Progreso.text = Prog;

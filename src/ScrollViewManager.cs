@@ -71,7 +71,7 @@ public class ScrollViewManager : MonoBehaviour {
                         {
                             // Percent of pieces in place, e.g. 7 of 35 gives 20; only the first
                             // two characters are kept, so 100 shows as "10%".
-                            percent = (float)GameDataManager.GetComponent<GameManager>().saveData.puzzles[i].CorrectPlace() / (float)GameDataManager.GetComponent<GameManager>().saveData.puzzles[i].pieces.Count * 100f;
+                            percent = (float)GameDataManager.GetComponent<GameManager>().saveData.puzzles[i].CorrectPlace() / GameDataManager.GetComponent<GameManager>().saveData.puzzles[i].pieces.Count * 100f;
                             if (percent < 10.0f)
                             { progress = ("0" + percent).Substring(0, 2) + "%"; }
                             else
@@ -107,7 +107,7 @@ public class ScrollViewManager : MonoBehaviour {
     #region FOLDERS
     void PopulateScrollListWithFolders () {
 		for (int i = 0; i < PuzzleImagesData.instance.foldersInfo.Length; i++) {
-			GameObject item = (GameObject)Instantiate (scrollViewFolderItemPrefab, Vector3.zero, Quaternion.identity);
+			GameObject item = Instantiate (scrollViewFolderItemPrefab, Vector3.zero, Quaternion.identity);
 			item.transform.SetParent (scrollViewContentTransform);
 			item.transform.localScale = Vector3.one;
 			item.GetComponent<ScrollViewFolderItem> ().ApplySettings (PuzzleImagesData.instance.foldersInfo [i], i);
@@ -133,7 +133,7 @@ public class ScrollViewManager : MonoBehaviour {
 				break;
 			}
 
-            GameObject item = (GameObject)Instantiate (scrollViewImageItemPrefab, Vector3.zero, Quaternion.identity);
+            GameObject item = Instantiate (scrollViewImageItemPrefab, Vector3.zero, Quaternion.identity);
 			item.transform.SetParent (scrollViewContentTransform);
 			item.transform.localScale = Vector3.one;
            
@@ -155,7 +155,7 @@ public class ScrollViewManager : MonoBehaviour {
 		
 		for (int i = 0; i < savedGames.Count; i++)
         {
-			GameObject item = (GameObject)Instantiate(scrollViewImageItemPrefab, Vector3.zero, Quaternion.identity);
+			GameObject item = Instantiate(scrollViewImageItemPrefab, Vector3.zero, Quaternion.identity);
 			item.transform.SetParent(scrollViewContentTransform);
 			item.transform.localScale = Vector3.one;
 			item.GetComponent<PrefabComponent>().GetPrefabComponents(savedGames[i].GetnameCategoria() + "/", savedGames[i].GetnameImagen(), savedGames[i].GetProgreso(), savedGames[i].GetFichas(), savedGames[i].GetnameCategoria(), savedGames[i].GetRotar());

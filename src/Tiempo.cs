@@ -60,7 +60,7 @@ public class Tiempo : MonoBehaviour
                 Debug.Log(GameManager.Tokens);
                 // Rows times columns picks the table index, e.g. 5 x 7 = 35 gives index 1. Any
                 // other size leaves the current time unchanged.
-                switch ((GameManager.noOfRows * GameManager.noOfColumns))
+                switch (GameManager.noOfRows * GameManager.noOfColumns)
                 {
                     case 15:
                         TomarTiempo(0);

@@ -11,13 +11,13 @@ namespace UnityEngine
     {
         public virtual string name { get; set; }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject clone = Engine.Clone((GameObject)original);
+            GameObject clone = Engine.Clone(original as GameObject);
             clone.name = original.name + "(Clone)";
             clone.transform.position = position;
             Engine.Wake(b => Engine.IsUnder(b.transform, clone.transform));
-            return clone;
+            return clone as T;
         }
 
         /// <summary>
